@@ -8,11 +8,7 @@ namespace MigrationManager
     public enum TK_TCGLIB_ERRORS : int
     {
         TK_TCGLIB_ERROR_TSPI_GENERIC_ERROR = -2147220224,
-        /// <summary>
-        /// This is the only positive member, so a check that treats only negative results as
-        /// failures would miss it.
-        /// </summary>
-        TK_TCGLIB_ERROR_TCPA_AUTHFAIL = 0x56,
+        TK_TCGLIB_ERROR_TCPA_AUTHFAIL = -2147220223,
         TK_TCGLIB_ERROR_TCPA_BADINDEX = -2147220222,
         TK_TCGLIB_ERROR_TCPA_BAD_PARAMETER = -2147220221,
         TK_TCGLIB_ERROR_TCPA_AUTH2FAIL = -2147220195,
