@@ -20,16 +20,15 @@ namespace MigrationManager {
         
         // Private helper method to initialize bookkeeping
         private void Init() {
-            // Get the connection point container from the underlying COM object
+            // Look up the connection point in the container of the underlying COM object
             global::System.Runtime.InteropServices.ComTypes.IConnectionPoint ConnectionPoint = null;
-            global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer pCPCarg                 = this.m_ConnectionPointContainer;
             // Identifies the event interface whose connection point the container is asked for.
-            global::System.Guid ARGUID                  = new global::System.Guid(new byte[] {110,204,75,57,25,12,143,70,129,33,93,63,209,63,14,91});
+            global::System.Guid eventsGuid = typeof(IMigrationManagerEvents).GUID;
             // A failed lookup surfaces as an exception, and the fields are not set.
-            pCPCarg.FindConnectionPoint(ref ARGUID, out ConnectionPoint);
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out ConnectionPoint);
             
             // Store the connection point
-            this.m_ConnectionPoint = (global::System.Runtime.InteropServices.ComTypes.IConnectionPoint)ConnectionPoint;
+            this.m_ConnectionPoint = ConnectionPoint;
             
             // Allocate ArrayList
             this.m_aEventSinkHelpers = new global::System.Collections.ArrayList();
