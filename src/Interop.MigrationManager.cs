@@ -46,14 +46,12 @@ namespace MigrationManager {
                     }
                     
                     // Allocate an EventSink helper object and add it to the ArrayList
-                    IMigrationManagerEvents_SinkHelper ARG_helper = new IMigrationManagerEvents_SinkHelper();
-                    int ARG_cookie = 0;
+                    IMigrationManagerEvents_SinkHelper helper = new IMigrationManagerEvents_SinkHelper();
                     // The cookie from Advise is the only handle Unadvise accepts for this helper.
                     // If Advise throws, nothing is added to the list.
-                    this.m_ConnectionPoint.Advise(ARG_helper, out ARG_cookie);
-                    ARG_helper.m_dwCookie = ARG_cookie;
-                    ARG_helper.m_KeyGeneratedDelegate = value;
-                    this.m_aEventSinkHelpers.Add(ARG_helper);
+                    this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                    helper.m_KeyGeneratedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(helper);
                 }
             }
             // Removing a delegate that was never added, or removing before any add, does nothing.
@@ -117,14 +115,12 @@ namespace MigrationManager {
                     }
                     
                     // Allocate an EventSink helper object and add it to the ArrayList
-                    IMigrationManagerEvents_SinkHelper ARG_helper = new IMigrationManagerEvents_SinkHelper();
-                    int ARG_cookie = 0;
+                    IMigrationManagerEvents_SinkHelper helper = new IMigrationManagerEvents_SinkHelper();
                     // The cookie identifies this subscription for the matching Unadvise. If Advise
                     // throws, the list is left unchanged.
-                    this.m_ConnectionPoint.Advise(ARG_helper, out ARG_cookie);
-                    ARG_helper.m_dwCookie = ARG_cookie;
-                    ARG_helper.m_KeyAuthChangedDelegate = value;
-                    this.m_aEventSinkHelpers.Add(ARG_helper);
+                    this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                    helper.m_KeyAuthChangedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(helper);
                 }
             }
             remove {
