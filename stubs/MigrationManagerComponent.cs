@@ -12,7 +12,7 @@ namespace MigrationManager.Stubs {
     public sealed class MigrationManagerComponent : IMigrationManagerEvents_Event, IConnectionPointContainer, IConnectionPoint, IDisposable {
         
         // CONNECT_E_NOCONNECTION
-        private const int NoConnection = unchecked((int)0x80040200);
+        internal const int NoConnection = unchecked((int)0x80040200);
         
         // Advised sinks by cookie
         private readonly Dictionary<int, IMigrationManagerEvents> sinks = new Dictionary<int, IMigrationManagerEvents>();

@@ -138,7 +138,7 @@ namespace MigrationManager.Tests {
             public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP) {
                 if (!this.failed) {
                     this.failed = true;
-                    throw new COMException("lookup failed", unchecked((int)0x80040200));
+                    throw new COMException("lookup failed", MigrationManagerComponent.NoConnection);
                 }
                 this.inner.FindConnectionPoint(ref riid, out ppCP);
             }
